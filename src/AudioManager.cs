@@ -26,14 +26,14 @@ public class audioManager : MonoBehaviour
 
     void Awake()
     {
-        foreach(Sounds music in music)
+        foreach(Sounds s in music)
         {
-            music.audioSource = gameObject.AddComponent<AudioSource>();
-            music.audioSource.clip = music.audioClip;
+            s.audioSource = gameObject.AddComponent<AudioSource>();
+            s.audioSource.clip = s.audioClip;
 
-            music.audioSource.volume = music.volume;
-            music.audioSource.pitch = music.pitch;
-            music.audioSource.loop = music.loop;
+            s.audioSource.volume = s.volume;
+            s.audioSource.pitch = s.pitch;
+            s.audioSource.loop = s.loop;
         }
 
         Play("BGM");
