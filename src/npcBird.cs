@@ -13,19 +13,19 @@ public class npcBird : MonoBehaviour
     //The order in which the objects must be shot, by the names of the spawned prefabs
     string[] answer = new string[4] { "B(Clone)", "I(Clone)", "R(Clone)", "D(Clone)" };
 
-    int a;
+    int answerIndex;
 
     private void OnTriggerEnter2D(Collider2D col)
     {
 
         // Letters that are out of order are ignored here and are not destroyed.
-        if (col.gameObject.name == answer[a])
+        if (col.gameObject.name == answer[answerIndex])
         {
 
             if (health > 1)
             {
                 health--;
-                a++;
+                answerIndex++;
 
                 FindObjectOfType<audioManager>().Play("Hit");
 

@@ -21,14 +21,14 @@ public class npcSnake : MonoBehaviour
 
     string[] answer = new string[5] { "S(Clone)", "N(Clone)", "A(Clone)", "K(Clone)", "E(Clone)" };
 
-    int a;
+    int answerIndex;
 
     public string aaa;
 
     private void OnTriggerEnter2D(Collider2D col)
     {
 
-        if (col.gameObject.name == answer[a])
+        if (col.gameObject.name == answer[answerIndex])
         {
 
             if (health > 1)
@@ -39,7 +39,7 @@ public class npcSnake : MonoBehaviour
                 Destroy(snake[snake.Count - 1].gameObject);
                 snake.RemoveAt(snake.Count - 1);
                 health--;
-                a++;
+                answerIndex++;
 
                 FindObjectOfType<audioManager>().Play("Hit");
 
@@ -135,7 +135,7 @@ public class npcSnake : MonoBehaviour
     void Update()
     {
         // This shows the letter expected next, for example "N(Clone)" after one hit.
-        aaa = answer[a];
+        aaa = answer[answerIndex];
     }
 
 }
