@@ -23,7 +23,7 @@ public class npcSnake : MonoBehaviour
 
     int answerIndex;
 
-    public string aaa;
+    public string nextAnswer;
 
     private void OnTriggerEnter2D(Collider2D col)
     {
@@ -135,7 +135,7 @@ public class npcSnake : MonoBehaviour
     void Update()
     {
         // This shows the letter expected next, for example "N(Clone)" after one hit.
-        aaa = answer[answerIndex];
+        nextAnswer = answer[answerIndex];
     }
 
 }
