@@ -11,10 +11,10 @@ public class PC2DAddOrRemoveCameraTargetTrack : TrackAsset
         // Some code needed to override the default clip name with the new one
         foreach (var clip in GetClips())
         {
-        	PC2DAddOrRemoveCameraTargetClip shakePreset = clip.asset as PC2DAddOrRemoveCameraTargetClip;
-            if (shakePreset != null)
+        	PC2DAddOrRemoveCameraTargetClip cameraTargetClip = clip.asset as PC2DAddOrRemoveCameraTargetClip;
+            if (cameraTargetClip != null)
             {
-                shakePreset.ClipReference = clip;
+                cameraTargetClip.ClipReference = clip;
             }
         }
 
