@@ -106,7 +106,7 @@ public class testColliderManager : MonoBehaviour
             case 7:
                 // Points are awarded only for a counter at exactly 0. Setting it to -1 prevents a
                 // second award on later calls.
-                for(int i = 0; i < 7;i++)
+                for(int i = 0; i < answerPoints.Length;i++)
                 {
                     if (quiz[i] == 0)
                     {
