@@ -30,7 +30,7 @@ public abstract class SceneTest
     // A letter cloned from its prefab and put on the target for a frame.
     protected GameObject Shoot(char letter, GameObject at)
     {
-        var clone = UnityEngine.Object.Instantiate(letter == ' ' ? demo.manager.alphaObjs[26] : demo.manager.alphaObjs[letter - 'A'], null);
+        var clone = UnityEngine.Object.Instantiate(demo.manager.alphaObjs[letter - 'A'], null);
         clone.transform.position = at.transform.position;
         Engine.Frame();
         return clone;
